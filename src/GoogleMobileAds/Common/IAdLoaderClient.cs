@@ -1,0 +1,12 @@
+using System;
+using GoogleMobileAds.Api;
+namespace GoogleMobileAds.Common {
+    /// <summary>
+    /// LoadAd returns nothing; success or failure is reported through these events.
+    /// </summary>
+    public interface IAdLoaderClient {
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        event EventHandler<CustomNativeEventArgs> OnCustomNativeTemplateAdLoaded;
+        void LoadAd(AdRequest request);
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using GoogleMobileAds.Api;
+namespace GoogleMobileAds.Common {
+    /// <summary>
+    /// Assets are read by name as image bytes or text.
+    /// </summary>
+    public interface ICustomNativeTemplateClient {
+        string GetTemplateId();
+        byte[] GetImageByteArray(string key);
+        List<string> GetAvailableAssetNames();
+        string GetText(string key);
+        void PerformClick(string assetName);
+        void RecordImpression();
+    }
+}
