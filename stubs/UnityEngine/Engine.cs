@@ -42,7 +42,7 @@ namespace UnityEngine {
 
 	public class Coroutine : YieldInstruction {
 		readonly IEnumerator routine;
-		double resume_at;
+		long resume_at;
 		int yielded_frame;
 
 		internal Coroutine (IEnumerator routine) {
@@ -57,7 +57,7 @@ namespace UnityEngine {
 				return false;
 			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			resume_at = Engine.time + (wait == null ? 0 : wait.seconds);
+			resume_at = Engine.time + (wait == null ? 0 : Engine.microseconds (wait.seconds));
 			yielded_frame = Engine.frame;
 			return true;
 		}
@@ -70,18 +70,19 @@ namespace UnityEngine {
 	public static class Time {
 		public static float timeScale = 1;
 
-		public static float timeSinceLevelLoad { get { return (float)Engine.time; } }
+		public static float timeSinceLevelLoad { get { return Engine.time / 1e6f; } }
 	}
 
 	/// <summary>
-	/// The stand-in's own: scenes by build index, and the frames that run them.
+	/// The stand-in's own: scenes by build index, and the frames that run them. Time is kept in
+	/// whole microseconds, so that waits end on the frame that reaches them.
 	/// </summary>
 	public static class Engine {
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static readonly Dictionary<int, Action> builders = new Dictionary<int, Action> ();
 		static int pending_scene = -1;
-		internal static double time;
+		internal static long time;
 		internal static int frame;
 
 		/// <summary>
@@ -101,31 +102,24 @@ namespace UnityEngine {
 			builders [index] = build;
 		}
 
+		internal static long microseconds (float seconds) {
+			return (long)Math.Round (seconds * 1e6);
+		}
+
 		internal static void load (int index) {
 			pending_scene = index;
 		}
 
 		/// <summary>
-		/// Loads a scene asked for since the last frame, then runs one frame of that many seconds:
-		/// Start on each new behaviour, Update on all, then the coroutines whose wait is over.
+		/// Runs one frame of that many seconds: Start on each behaviour that has not started, Update
+		/// on all, then the coroutines whose wait is over. A scene asked for between frames is loaded
+		/// before the frame, one asked for during it at its end.
 		/// </summary>
 		public static void run_frame (float seconds) {
-			if (pending_scene >= 0) {
-				objects.Clear ();
-				coroutines.Clear ();
-				time = 0;
-				scene_index = pending_scene;
-				pending_scene = -1;
-				builders [scene_index] ();
-			}
+			load_pending_scene ();
 			frame++;
-			time += seconds * Time.timeScale;
-			foreach (MonoBehaviour behaviour in active_behaviours ()) {
-				if (!behaviour.started && behaviour.gameObject.activeInHierarchy) {
-					behaviour.started = true;
-					call (behaviour, "Start");
-				}
-			}
+			time += microseconds (seconds * Time.timeScale);
+			start_behaviours ();
 			foreach (MonoBehaviour behaviour in active_behaviours ()) {
 				if (behaviour.started && behaviour.gameObject.activeInHierarchy) {
 					call (behaviour, "Update");
@@ -137,6 +131,33 @@ namespace UnityEngine {
 				}
 			}
 			Input.release_keys ();
+			load_pending_scene ();
+		}
+
+		/// <summary>
+		/// The old scene's objects go with their coroutines, the clock restarts at 0, and the new
+		/// scene's behaviours start.
+		/// </summary>
+		static void load_pending_scene () {
+			if (pending_scene < 0) {
+				return;
+			}
+			objects.Clear ();
+			coroutines.Clear ();
+			time = 0;
+			scene_index = pending_scene;
+			pending_scene = -1;
+			builders [scene_index] ();
+			start_behaviours ();
+		}
+
+		static void start_behaviours () {
+			foreach (MonoBehaviour behaviour in active_behaviours ()) {
+				if (!behaviour.started && behaviour.gameObject.activeInHierarchy) {
+					behaviour.started = true;
+					call (behaviour, "Start");
+				}
+			}
 		}
 
 		static List<MonoBehaviour> active_behaviours () {
