@@ -151,12 +151,13 @@ public static class Program {
 	/// </summary>
 	static void click (string target, string argument) {
 		string[] parts = target.Split ('.');
-		MethodInfo method = find (parts [0]).GetType ().GetMethod (parts.Length > 1 ? parts [1] : "");
+		MonoBehaviour component = find (parts [0]);
+		MethodInfo method = component.GetType ().GetMethod (parts.Length > 1 ? parts [1] : "");
 		if (method == null) {
 			throw new ArgumentException ("no method " + target);
 		}
 		object[] args = method.GetParameters ().Select (p => Convert.ChangeType (argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
-		method.Invoke (find (parts [0]), args);
+		method.Invoke (component, args);
 	}
 
 	static void wait (float seconds) {
