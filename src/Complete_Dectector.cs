@@ -88,8 +88,8 @@ public class Complete_Dectector : MonoBehaviour
             {
                 stars[i].SetActive(true);
             }
-            // Re-entering the trigger starts another waiting() and pays the reward again; nothing
-            // here guards against a repeat.
+            // Cleared so a waiting() started by another entry before this result pays nothing.
+            is_completed = false;
             StartCoroutine(delay());
         }
        
@@ -101,6 +101,9 @@ public class Complete_Dectector : MonoBehaviour
     IEnumerator delay()
     {
         yield return new WaitForSeconds(1f);
+        // Once a Fall_Detector button is pressed there is no freeze, which would hold its scene
+        // load.
+        if (Fall_Detector.is_clicked) yield break;
 		AdsManager.defaultManager.HideBanner();
 		// The interstitial is skipped once a Fall_Detector button has set is_clicked, so an ad
 		// does not appear over a scene change.

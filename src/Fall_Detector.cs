@@ -15,7 +15,7 @@ public class Fall_Detector : MonoBehaviour {
     public GameObject mission_paused;
     /// <summary>
     /// Static so Complete_Dectector can see that a button was pressed and suppress its
-    /// interstitial.
+    /// interstitial and freeze.
     /// </summary>
     public static bool is_clicked;
 
@@ -113,6 +113,9 @@ public class Fall_Detector : MonoBehaviour {
     IEnumerator p_delay()
     {
         yield return new WaitForSeconds(0.5f);
+        // Resumed, or a button pressed, within the half second: nothing is muted or frozen, so
+        // play goes on and a pending scene load is not held.
+        if (mission_paused.activeInHierarchy == false || is_clicked) yield break;
           AudioListener.volume = 0;
 		AdsManager.defaultManager.HideBanner();
         if (mission_paused.activeInHierarchy == true && (is_clicked == false))
@@ -129,6 +132,8 @@ public class Fall_Detector : MonoBehaviour {
     IEnumerator f_delay()
     {
         yield return new WaitForSeconds(0.5f);
+        // Once a button is pressed there is no freeze, which would hold m_delay's scene load.
+        if (is_clicked) yield break;
 		AdsManager.defaultManager.HideBanner();
         if (mission_failed.activeInHierarchy == true && (is_clicked == false))
         {

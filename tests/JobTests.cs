@@ -247,10 +247,15 @@ public class JobTests : GameTest {
 		Assert.Equal (1, AudioListener.volume);
 		Assert.Equal (1, Time.timeScale);
 		Assert.Contains ("AdMob: banner shown", printed ());
+
+		// Resumed within the half second, play is neither muted nor frozen.
+		run ("click Fall_Detector.paused", "wait 0.2", "click Fall_Detector.resume", "wait 0.5");
+		Assert.Equal (1, AudioListener.volume);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
-	public void restart_reloads_menu_and_next_go_to_the_menu_and_a_pending_ad_is_skipped () {
+	public void restart_reloads_menu_and_next_go_to_the_menu_and_a_pending_ad_and_freeze_are_skipped () {
 		load_scene (1);
 		run ("click menu_manager.play_level 1", "wait 0.02");
 		Intializer first = scene<Intializer> ();
@@ -272,6 +277,12 @@ public class JobTests : GameTest {
 		printed ();
 		run ("wait 0.5");
 		Assert.DoesNotContain ("interstitial shown", printed ());
+		Assert.Equal (1, Engine.scene_index);
+
+		// Pressed before the fall's or the finish's freeze, the button still reaches the menu.
+		run ("click menu_manager.play_level 1", "wait 0.02", "enter Fall_Detector", "wait 0.2", "click Fall_Detector.menu", "wait 0.5");
+		Assert.Equal (1, Engine.scene_index);
+		run ("click menu_manager.play_level 1", "wait 0.02", "enter Complete_Dectector", "wait 1.5", "click Fall_Detector.next", "wait 0.5");
 		Assert.Equal (1, Engine.scene_index);
 	}
 
