@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine;
 
 /// <summary>
 /// Finish-line trigger for a driving level: rates the finish time with stars, pays cash, unlocks
