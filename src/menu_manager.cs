@@ -264,7 +264,7 @@ public class menu_manager : MonoBehaviour
         all_false();
         Main_Menu.SetActive(true);
 
-        cash.text = cash.text = "$" + PlayerPrefs.GetInt("cash").ToString(); ;
+        cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
 
         // The star total is recalculated from the per-level keys on every launch, so a stored
         // "stars" value is always overwritten. The "/60" label allows for 20 levels with up to 3
@@ -698,7 +698,7 @@ public class menu_manager : MonoBehaviour
                 else
                 {
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 5500);
-                    cash.text = cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
+                    cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
                     msg.text = "Bus Purchased !";
                     PlayerPrefs.SetString("bus_2", "unlocked");
                     buy_now_btn.interactable = false;
@@ -724,7 +724,7 @@ public class menu_manager : MonoBehaviour
                 else
                 {
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 12500);
-                    cash.text = cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
+                    cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
                     msg.text = "Bus Purchased !";
                     PlayerPrefs.SetString("bus_3", "unlocked");
                     buy_now_btn.interactable = false;
@@ -750,7 +750,7 @@ public class menu_manager : MonoBehaviour
                 else
                 {
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 20000);
-                    cash.text = cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
+                    cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
                     msg.text = "Bus Purchased !";
                     PlayerPrefs.SetString("bus_4", "unlocked");
                     buy_now_btn.interactable = false;
@@ -776,7 +776,7 @@ public class menu_manager : MonoBehaviour
                 else
                 {
                     PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash") - 25000);
-                    cash.text = cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
+                    cash.text = "$" + PlayerPrefs.GetInt("cash").ToString();
                     msg.text = "Bus Purchased !";
                     PlayerPrefs.SetString("bus_5", "unlocked");
                     buy_now_btn.interactable = false;
