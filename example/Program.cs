@@ -1,6 +1,6 @@
 // The starting example: plays the Unity engine's part for the game's scripts. It registers what
 // each scene holds with the engine stand-in, loads scene 0, then runs one command a line from
-// standard input. It holds no game logic: every job is done by the scripts and AdsManager.
+// standard input. It holds no game logic: the scripts and AdsManager do all the game's work.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

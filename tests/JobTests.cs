@@ -6,7 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, each driving the example's scenes with its commands as a player does.
+/// One test for each thing the game does, each driving the example's scenes with its commands
+/// as a player does.
 /// </summary>
 public class JobTests : GameTest {
 	[Fact]
